@@ -27,6 +27,15 @@ namespace Microsoft.Office.Interop.Excel
         Workbook Open([In, MarshalAs(UnmanagedType.BStr)] string Filename, [In, Optional, MarshalAs(UnmanagedType.Struct)] object UpdateLinks, [In, Optional, MarshalAs(UnmanagedType.Struct)] object ReadOnly, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Format, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Password, [In, Optional, MarshalAs(UnmanagedType.Struct)] object WriteResPassword, [In, Optional, MarshalAs(UnmanagedType.Struct)] object IgnoreReadOnlyRecommended, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Origin, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Delimiter, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Editable, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Notify, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Converter, [In, Optional, MarshalAs(UnmanagedType.Struct)] object AddToMru, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Local, [In, Optional, MarshalAs(UnmanagedType.Struct)] object CorruptLoad);
     }
 
+    /// <summary>
+    /// The coclass interface that Workbooks.Open returns. Excel's type library gives it _Workbook's
+    /// GUID; every member comes from _Workbook.
+    /// </summary>
+    [ComImport, Guid("000208DA-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface Workbook : _Workbook
+    {
+    }
+
     [ComImport, Guid("000208DA-0000-0000-C000-000000000046"), TypeIdentifier]
     public interface _Workbook
     {
