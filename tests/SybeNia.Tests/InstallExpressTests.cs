@@ -26,21 +26,32 @@ namespace SybeNia.Tests
                 install.ACTION = "";
                 install.FEATURES = "SQL,Tools";
                 install.X86 = true;
+                install.QUIET = true;
+                install.INSTANCEID = "SQLEXPRESS";
+                install.INSTANCEDIR = "C:\\Program Files\\SQL";
+                install.MEDIASOURCE = "D:\\";
+                install.AGTSVCSTARTUPTYPE = "Manual";
+                install.ASDATADIR = "C:\\AS Data";
                 install.SAPWD = "p\\\"w";
                 install.SQLBACKUPDIR = "C:\\Backup\\";
 
                 Assert.Equal("", install.InstallExpress());
                 Assert.Equal(new[]
                 {
-                    "/QS",
+                    "/QUIET=True",
                     "/INSTANCENAME=SQL\"EXPRESS",
+                    "/INSTANCEID=SQLEXPRESS",
                     "/FEATURES=SQL,Tools",
                     "/HELP=False",
                     "/INDICATEPROGRESS=False",
                     "/QUIETSIMPLE=False",
                     "/X86=True",
+                    "/MEDIASOURCE=D:\\",
                     "/ERRORREPORTING=False",
+                    "/INSTANCEDIR=C:\\Program Files\\SQL",
                     "/SQMREPORTING=False",
+                    "/AGTSVCSTARTUPTYPE=Manual",
+                    "/ASDATADIR=C:\\AS Data",
                     "/ENABLERANU=False",
                     "/ADDCURRENTUSERASSQLADMIN=False",
                     "/SAPWD=p\\\"w",

@@ -486,12 +486,16 @@ namespace SybeNia.Classes
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
-            // Always the first switch, ahead of the option-driven ones.
-            sb.Append(" /QS");
+            sb.Append(" /QUIET=\"").Append(this.QUIET.ToString()).Append("\"");
 
             if (!string.IsNullOrEmpty(this.INSTANCENAME))
             {
                 sb.Append(" /INSTANCENAME=\"").Append(EscapeArgument(this.INSTANCENAME)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.INSTANCEID))
+            {
+                sb.Append(" /INSTANCEID=\"").Append(EscapeArgument(this.INSTANCEID)).Append("\"");
             }
 
             if (!string.IsNullOrEmpty(this.ACTION))
@@ -516,9 +520,84 @@ namespace SybeNia.Classes
 
             sb.Append(" /X86=\"").Append(this.X86.ToString()).Append("\"");
 
+            if (!string.IsNullOrEmpty(this.MEDIASOURCE))
+            {
+                sb.Append(" /MEDIASOURCE=\"").Append(EscapeArgument(this.MEDIASOURCE)).Append("\"");
+            }
+
             sb.Append(" /ERRORREPORTING=\"").Append(this.ERRORREPORTING.ToString()).Append("\"");
 
+            if (!string.IsNullOrEmpty(this.INSTALLSHAREDDIR))
+            {
+                sb.Append(" /INSTALLSHAREDDIR=\"").Append(EscapeArgument(this.INSTALLSHAREDDIR)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.INSTALLSHAREDWOWDIR))
+            {
+                sb.Append(" /INSTALLSHAREDWOWDIR=\"").Append(EscapeArgument(this.INSTALLSHAREDWOWDIR)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.INSTANCEDIR))
+            {
+                sb.Append(" /INSTANCEDIR=\"").Append(EscapeArgument(this.INSTANCEDIR)).Append("\"");
+            }
+
             sb.Append(" /SQMREPORTING=\"").Append(this.SQMREPORTING.ToString()).Append("\"");
+
+            if (!string.IsNullOrEmpty(this.AGTSVCSTARTUPTYPE))
+            {
+                sb.Append(" /AGTSVCSTARTUPTYPE=\"").Append(EscapeArgument(this.AGTSVCSTARTUPTYPE)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.ISSVCSTARTUPTYPE))
+            {
+                sb.Append(" /ISSVCSTARTUPTYPE=\"").Append(EscapeArgument(this.ISSVCSTARTUPTYPE)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.ISSVCACCOUNT))
+            {
+                sb.Append(" /ISSVCACCOUNT=\"").Append(EscapeArgument(this.ISSVCACCOUNT)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.ASSVCSTARTUPTYPE))
+            {
+                sb.Append(" /ASSVCSTARTUPTYPE=\"").Append(EscapeArgument(this.ASSVCSTARTUPTYPE)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.ASCOLLATION))
+            {
+                sb.Append(" /ASCOLLATION=\"").Append(EscapeArgument(this.ASCOLLATION)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.ASDATADIR))
+            {
+                sb.Append(" /ASDATADIR=\"").Append(EscapeArgument(this.ASDATADIR)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.ASLOGDIR))
+            {
+                sb.Append(" /ASLOGDIR=\"").Append(EscapeArgument(this.ASLOGDIR)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.ASBACKUPDIR))
+            {
+                sb.Append(" /ASBACKUPDIR=\"").Append(EscapeArgument(this.ASBACKUPDIR)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.ASTEMPDIR))
+            {
+                sb.Append(" /ASTEMPDIR=\"").Append(EscapeArgument(this.ASTEMPDIR)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.ASCONFIGDIR))
+            {
+                sb.Append(" /ASCONFIGDIR=\"").Append(EscapeArgument(this.ASCONFIGDIR)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.ASPROVIDERMSOLAP))
+            {
+                sb.Append(" /ASPROVIDERMSOLAP=\"").Append(EscapeArgument(this.ASPROVIDERMSOLAP)).Append("\"");
+            }
 
             if (!string.IsNullOrEmpty(this.SQLSVCSTARTUPTYPE))
             {
@@ -552,6 +631,11 @@ namespace SybeNia.Classes
                 sb.Append(" /SECURITYMODE=\"").Append(EscapeArgument(this.SECURITYMODE)).Append("\"");
             }
 
+            if (!string.IsNullOrEmpty(this.INSTALLSQLDATADIR))
+            {
+                sb.Append(" /INSTALLSQLDATADIR=\"").Append(EscapeArgument(this.INSTALLSQLDATADIR)).Append("\"");
+            }
+
             sb.Append(" /ADDCURRENTUSERASSQLADMIN=\"").Append(this.ADDCURRENTUSERASSQLADMIN.ToString()).Append("\"");
 
             if (!string.IsNullOrEmpty(this.TCPENABLED))
@@ -562,6 +646,21 @@ namespace SybeNia.Classes
             if (!string.IsNullOrEmpty(this.NPENABLED))
             {
                 sb.Append(" /NPENABLED=\"").Append(EscapeArgument(this.NPENABLED)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.BROWSERSVCSTARTUPTYPE))
+            {
+                sb.Append(" /BROWSERSVCSTARTUPTYPE=\"").Append(EscapeArgument(this.BROWSERSVCSTARTUPTYPE)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.RSSVCSTARTUPTYPE))
+            {
+                sb.Append(" /RSSVCSTARTUPTYPE=\"").Append(EscapeArgument(this.RSSVCSTARTUPTYPE)).Append("\"");
+            }
+
+            if (!string.IsNullOrEmpty(this.RSINSTALLMODE))
+            {
+                sb.Append(" /RSINSTALLMODE=\"").Append(EscapeArgument(this.RSINSTALLMODE)).Append("\"");
             }
 
             if (!string.IsNullOrEmpty(this.SAPWD))
