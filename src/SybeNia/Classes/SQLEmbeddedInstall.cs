@@ -698,18 +698,20 @@ namespace SybeNia.Classes
         {
             try
             {
-                Process SQLEval = new Process();
-                SQLEval.StartInfo.FileName = this.SETUPFILELOCATION;
-                SQLEval.StartInfo.Arguments = BuildCommandLine().ToString();
-                // Without the shell the file is started directly. Because WorkingDirectory is not
-                // set, setup inherits this process's current directory.
-                SQLEval.StartInfo.UseShellExecute = false;
+                using (Process SQLEval = new Process())
+                {
+                    SQLEval.StartInfo.FileName = this.SETUPFILELOCATION;
+                    SQLEval.StartInfo.Arguments = BuildCommandLine().ToString();
+                    // Without the shell the file is started directly. Because WorkingDirectory is not
+                    // set, setup inherits this process's current directory.
+                    SQLEval.StartInfo.UseShellExecute = false;
 
-                SQLEval.Start();
-                // Called on a UI thread, this freezes the form until setup finishes.
-                SQLEval.WaitForExit();
+                    SQLEval.Start();
+                    // Called on a UI thread, this freezes the form until setup finishes.
+                    SQLEval.WaitForExit();
 
-                return "";
+                    return "";
+                }
             }
             catch (Exception ex)
             {
