@@ -39,10 +39,9 @@ namespace SybeNia.Tests
             Assert.False(install.IsExpressInstalled());
 
             AddInstance("MSSQL.1", "Standard Edition");
-            AddInstance("MSSQL10.SQLEXPRESS", "Express Edition");
             Assert.False(install.IsExpressInstalled());
 
-            AddInstance("MSSQL.2", "Express Edition");
+            AddInstance("MSSQL10.SQLEXPRESS", "Express Edition");
             Assert.True(install.IsExpressInstalled());
 
             Directory.Delete(Store, true);

@@ -439,9 +439,10 @@ namespace SybeNia.Classes
 
                 foreach (string keyName in subKeyNames)
                 {
-                    // Only subkeys whose names begin with "MSSQL." are checked. The check is
+                    // Only subkeys whose names begin with "MSSQL" are checked: MSSQL.1 and, from
+                    // SQL Server 2008 on, MSSQL10.SQLEXPRESS and the like. The check is
                     // case-sensitive and culture-aware.
-                    if (keyName.StartsWith("MSSQL."))
+                    if (keyName.StartsWith("MSSQL"))
                     {
 
 
