@@ -446,7 +446,7 @@ namespace SybeNia.Classes
                     {
 
 
-                        using (RegistryKey instanceKey = key.OpenSubKey(keyName.ToString() + @"\Setup\", false))
+                        using (RegistryKey instanceKey = key.OpenSubKey(keyName + @"\Setup\", false))
                         {
                             // A missing Setup key or Edition value counts as no match. The
                             // comparison is exact and case-sensitive.
@@ -702,7 +702,7 @@ namespace SybeNia.Classes
                 using (Process SQLEval = new Process())
                 {
                     SQLEval.StartInfo.FileName = this.SETUPFILELOCATION;
-                    SQLEval.StartInfo.Arguments = BuildCommandLine().ToString();
+                    SQLEval.StartInfo.Arguments = BuildCommandLine();
                     // Without the shell the file is started directly. Because WorkingDirectory is not
                     // set, setup inherits this process's current directory.
                     SQLEval.StartInfo.UseShellExecute = false;
