@@ -699,17 +699,17 @@ namespace SybeNia.Classes
         {
             try
             {
-                using (Process SQLEval = new Process())
+                using (Process setupProcess = new Process())
                 {
-                    SQLEval.StartInfo.FileName = this.SETUPFILELOCATION;
-                    SQLEval.StartInfo.Arguments = BuildCommandLine();
+                    setupProcess.StartInfo.FileName = this.SETUPFILELOCATION;
+                    setupProcess.StartInfo.Arguments = BuildCommandLine();
                     // Without the shell the file is started directly. Because WorkingDirectory is not
                     // set, setup inherits this process's current directory.
-                    SQLEval.StartInfo.UseShellExecute = false;
+                    setupProcess.StartInfo.UseShellExecute = false;
 
-                    SQLEval.Start();
+                    setupProcess.Start();
                     // Called on a UI thread, this freezes the form until setup finishes.
-                    SQLEval.WaitForExit();
+                    setupProcess.WaitForExit();
 
                     return "";
                 }
